@@ -1,0 +1,82 @@
+using UnityEngine;
+
+public class BaloonGun : MonoBehaviour
+{
+
+    public int maxBullets;
+    public BubbleShotBullet BulletPrefab;
+    public int counterBullet;
+    public float bulletSpeed;
+    private float AngleOffset;
+
+    [SerializeField]
+    GameObject top1;
+    [SerializeField]
+    GameObject top2;
+	public HUDScript mHud;
+
+    void Start()
+    {
+
+    }
+
+    public void FireBullet()
+    {
+
+        // The aim runs from this gun's centre towards its first child; that child must sit ahead
+        // of the centre along the barrel.
+        Vector3 firingPosition = gameObject.transform.GetChild(0).position;
+        Vector3 direction = ( firingPosition - transform.position ).normalized;
+		Vector2 direction2D = new Vector2(direction.x,direction.y);
+
+        // counterBullet only goes up, so once it reaches maxBullets the gun stays empty.
+        if (maxBullets > counterBullet)
+        {
+            counterBullet++;
+
+			Constant.isBulletsRefilled = false;
+
+			Vector3 _posTip = gameObject.transform.FindChild("FirePosition").position;
+
+			BubbleShotBullet C = ObjectPool.Spawn(BulletPrefab, _posTip);
+			// The impulse is applied once, so bulletSpeed sets the starting speed, scaled by the
+			// bullet's mass.
+			C.rigidbody2D.AddForce(direction2D * bulletSpeed,ForceMode2D.Impulse);
+
+            fireSubGun(top1);
+            fireSubGun(top2);
+
+            if (counterBullet == maxBullets)
+            {
+            }
+
+            Constant.totalBullets++;
+            
+            mHud.updateHudText();
+			if(Constant.isMusicEnabled){
+            audio.Play();
+			}
+			
+
+            mHud.maxBullets = maxBullets;
+            mHud.counterBullet = counterBullet;
+			mHud.FireBulletButtonPressed();
+           
+        }
+        else
+        {
+			// An empty gun only starts the HUD fade; no bullet is fired.
+			mHud.startFading();
+            Constant.enableBulletAnimation = true;
+        }
+
+    }
+
+    public void fireSubGun(GameObject gun)
+    {
+        if (gun.activeSelf)
+        {
+            gun.GetComponent<SubFireScript>().Fire();
+        }
+    }
+}

@@ -59,6 +59,7 @@ public class Bullet : MonoBehaviour
 		timer = 0;
 		isTimerOn = true;
 		isBulletColliding = false;
+		StartCoroutine (Timer ());
 
 		renderer.material.color = BulletColor;
 		rigidbody2D.velocity = Vector2.zero;

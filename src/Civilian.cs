@@ -44,7 +44,7 @@ public class Civilian : MonoBehaviour
 			//Check & set Tutorial to true
 			if(PreferenceManager.getHasTutorialPlayed(6) == false && GameObject.FindGameObjectWithTag("TutorialHandler") != null && GameObject.FindGameObjectWithTag("TutorialHandler").GetComponent<TutorialHandler>().level == 6){
 				GameObject.FindGameObjectWithTag("TutorialHandler").GetComponent<TutorialHandler>().moveNext(1);
-				PreferenceManager.setTutorialPlayed(1);
+				PreferenceManager.setTutorialPlayed(6);
 			}
 			
 			attachBallon(colObj);

@@ -277,7 +277,7 @@ public class HUDScript : MonoBehaviour
             }
             Constant.Current_Scene = Constant.Scenes.Gameplay;
 
-            Application.LoadLevel("lvl" + Constant.CURRENT_LEVEL);
+            Application.LoadLevel("ep" + Constant.CURRENT_EPISODE + "lvl" + Constant.CURRENT_LEVEL);
         }
         else
         {
@@ -473,7 +473,7 @@ public class HUDScript : MonoBehaviour
         // The refill button is shown and pulses on every call. The blink loop starts only if one
         // is not already running, so repeated calls do not stack InvokeRepeating.
         bulletsRefillButton.SetActive(true);
-        bulletsRefillButton.GetComponent<ScaleUpDownAnimation>().enabled = true;
+        bulletsRefillButton.GetComponent<ScaleUpDownAnimationDone>().enabled = true;
         if (!isFading)
         {
             isFading = true;

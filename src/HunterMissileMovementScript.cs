@@ -53,9 +53,8 @@ public class HunterMissileMovementScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // FindGameObjectWithTag returns null when no enemy exists, so reading .gameObject throws
-        // before the null check below is reached.
-        TargetPlane = GameObject.FindGameObjectWithTag ("enemy").gameObject;
+        // FindGameObjectWithTag returns null when no enemy exists; the check below covers it.
+        TargetPlane = GameObject.FindGameObjectWithTag ("enemy");
         if (TargetPlane != null)
         {
             startingDistance = maxDistance = Vector3.Distance(gameObject.transform.position, TargetPlane.transform.position);
@@ -130,10 +129,10 @@ public class HunterMissileMovementScript : MonoBehaviour
       while (true)
       {
         initailOutOfBounds = false;
-        // When the target is deactivated, the missile retargets the next tagged enemy. The same
-        // null-dereference applies if none remain.
+        // When the target is deactivated, the missile retargets the next tagged enemy, and stops
+        // below if none remain.
         if (!TargetPlane.activeSelf) {
-          TargetPlane = GameObject.FindGameObjectWithTag ("enemy").gameObject;
+          TargetPlane = GameObject.FindGameObjectWithTag ("enemy");
         }
         if (TargetPlane == null) {
           gameObject.SetActive(false);

@@ -36,6 +36,7 @@ public class InAppHandler : MonoBehaviour {
 
 	void OnEnable()
 	{
+		AdStatusRecieved += AdStatus;
 		GoogleIABManager.billingSupportedEvent += billingSupportedEvent;
 		GoogleIABManager.billingNotSupportedEvent += billingNotSupportedEvent;
 		GoogleIABManager.queryInventorySucceededEvent += queryInventorySucceededEvent;
@@ -53,6 +54,7 @@ public class InAppHandler : MonoBehaviour {
 	void OnDisable()
 	{
 		// Remove all event handlers
+		AdStatusRecieved -= AdStatus;
 		GoogleIABManager.billingSupportedEvent -= billingSupportedEvent;
 		GoogleIABManager.billingNotSupportedEvent -= billingNotSupportedEvent;
 		GoogleIABManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;

@@ -69,8 +69,6 @@ public class LevelFailScript : MonoBehaviour {
 		}
 
 		public void onRetryPressed(){
-			// Loads "lvl<level>", which differs from the "ep<episode>lvl<level>" names used on the
-			// complete screen.
-			Application.LoadLevel("lvl"+Constant.CURRENT_LEVEL);
+			Application.LoadLevel("ep"+Constant.CURRENT_EPISODE+"lvl"+Constant.CURRENT_LEVEL);
 		}
 }

@@ -29,7 +29,7 @@ public class RagdollHead : MonoBehaviour {
             if (GameObject.FindGameObjectWithTag("TutorialHandler") != null && PreferenceManager.getHasTutorialPlayed(7) == false && GameObject.FindGameObjectWithTag("TutorialHandler").GetComponent<TutorialHandler>().level == 7)
             {
                 GameObject.FindGameObjectWithTag("TutorialHandler").GetComponent<TutorialHandler>().moveNext(1);
-                PreferenceManager.setTutorialPlayed(1);
+                PreferenceManager.setTutorialPlayed(7);
             }
         }
         if (colObj.gameObject.tag == "ReflectingWall")

@@ -22,6 +22,21 @@ public class TopBarScript : MonoBehaviour {
 		fuelManager = GameObject.FindGameObjectWithTag("FuelServiceManager").GetComponent<FuelManager>();
         StartCoroutine(setEnergyData());
 	}
+
+	// A purchase made in the store shows at once.
+	void OnEnable () {
+		InAppHandler.CashPurchased += onPurchased;
+		InAppHandler.GoldPurchased += onPurchased;
+	}
+
+	void OnDisable () {
+		InAppHandler.CashPurchased -= onPurchased;
+		InAppHandler.GoldPurchased -= onPurchased;
+	}
+
+	void onPurchased (int amount) {
+		setGameData();
+	}
     /// <summary>
     ///  Sets the energy data.
     /// </summary>
@@ -90,7 +105,7 @@ public class TopBarScript : MonoBehaviour {
 
 		Constant.Current_Scene = Constant.Scenes.Gameplay;
 
-		Application.LoadLevel("lvl"+Constant.CURRENT_LEVEL);
+		Application.LoadLevel("ep"+Constant.CURRENT_EPISODE+"lvl"+Constant.CURRENT_LEVEL);
     }
 	// Update is called once per frame
 	void Update () {

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The state of play handed to ad engagement.
+/// </summary>
+public class GameState : MonoBehaviour
+{
+}

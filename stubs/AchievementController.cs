@@ -1,0 +1,26 @@
+// Stand-in for the Play Games achievements controller: logs what it is asked, remembers the
+// achievements unlocked, and is signed in after SignIn.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class AchievementController
+{
+    static bool signedIn;
+    public static readonly HashSet<string> unlocked = new HashSet<string>();
+
+    public static bool IsLoggedIn() => signedIn;
+
+    public static void SignIn()
+    {
+        signedIn = true;
+        Debug.Log("Achievements: signed in");
+    }
+
+    public static void DisplayAchievement() => Debug.Log("Achievements: shown");
+
+    public static void UnlockAchievement(string id)
+    {
+        unlocked.Add(id);
+        Debug.Log("Achievements: unlocked " + id);
+    }
+}

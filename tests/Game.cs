@@ -1,32 +1,65 @@
-using System.Diagnostics;
+using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
 using System.Text.RegularExpressions;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
-/// Plays the game as a player does: starts it with the README's command and types commands into it,
-/// one new game a play.
+/// A new game, started as the program starts it and played with the program's typed commands. The
+/// program's assemblies are loaded afresh for it, so nothing carries over from another game.
 /// </summary>
-public static class Game
+public sealed class Game : IDisposable
 {
-    public static string Play(params string[] commands)
+    sealed class Fresh : AssemblyLoadContext
     {
-        ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(System.AppContext.BaseDirectory, "Example.dll"))
-        {
-            RedirectStandardInput = true,
-            RedirectStandardOutput = true,
-        };
-        using Process game = Process.Start(start);
-        foreach (string command in commands) game.StandardInput.WriteLine(command);
-        game.StandardInput.Close();
-        string output = game.StandardOutput.ReadToEnd();
-        game.WaitForExit();
-        Assert.DoesNotContain("Exception", output);
-        return output;
+        public Fresh() : base(isCollectible: true) { }
+        protected override Assembly Load(AssemblyName name) =>
+            name.Name is "Stubs" or "Game" or "Example" ? LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll")) : null;
     }
 
-    // The output of the last command that starts with the given text.
-    public static string After(this string output, string command) => output.Substring(output.LastIndexOf("> " + command));
+    readonly Fresh context = new Fresh();
+    readonly StringWriter output = new StringWriter();
+    readonly TextWriter console = Console.Out;
+    int read;
 
-    public static string Line(this string output, string start) => Regex.Match(output, "^" + Regex.Escape(start) + ".*$", RegexOptions.Multiline).Value;
+    public Game()
+    {
+        context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, "Example.dll"));
+        Console.SetOut(output);
+        Type("Host").GetMethod("Start").Invoke(null, null);
+    }
+
+    // What the commands print, from the end of the last play.
+    public string Play(params string[] commands)
+    {
+        foreach (string command in commands) Type("Host").GetMethod("Execute").Invoke(null, new object[] { command });
+        string played = output.ToString().Substring(read);
+        read += played.Length;
+        Assert.DoesNotContain("Exception", played);
+        return played;
+    }
+
+    // The store answers that the product was paid for.
+    public void Pay(string product) => Type("GoogleIABManager").GetMethod("payForTest").Invoke(null, new object[] { product });
+
+    public dynamic Find(string name) => Type("UnityEngine.GameObject").GetMethod("Find").Invoke(null, new object[] { name });
+
+    Type Type(string name) => context.Assemblies.Select(a => a.GetType(name)).First(t => t != null);
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        context.Unload();
+    }
+}
+
+public static class Output
+{
+    // The first line that starts with the given text.
+    public static string Line(this string output, string start) =>
+        Regex.Match(output, "^" + Regex.Escape(start) + ".*$", RegexOptions.Multiline).Value;
 }

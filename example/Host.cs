@@ -27,12 +27,7 @@ public static class Host
             case "quit": return false;
             case "wait": Engine.Run(Number(words[1])); break;
             case "send":
-                if (Find(words[1]) is GameObject target)
-                {
-                    if (words.Length > 3) target.SendMessage(words[2], words[3]);
-                    else target.SendMessage(words[2]);
-                    Engine.Frame();
-                }
+                if (Find(words[1]) is GameObject target) Engine.Send(target, words[2], words.Length > 3 ? words[3] : null);
                 break;
             case "press": Engine.Press(new Vector3(Number(words[1]), Number(words[2])), words.Length > 3 ? Find(words[3]) : null); break;
             case "release": Engine.Release(words.Length > 2 ? new Vector3(Number(words[1]), Number(words[2])) : Input.mousePosition); break;

@@ -107,9 +107,19 @@ namespace UnityEngine
             Input.released = false;
         }
 
+        // A button press: the message to the object, then a frame. As with contacts, the objects that
+        // have yet to start start first, as they would before Unity handles any input.
+        public static void Send(GameObject target, string message, object arg)
+        {
+            Pass("Start");
+            target.SendMessage(message, arg);
+            Frame();
+        }
+
         // A contact: OnCollisionEnter2D on each side with the other, unless the pair can't touch.
         public static void Hit(GameObject a, GameObject b)
         {
+            Pass("Start");
             if (CanTouch(a, b))
             {
                 Collision2D toA = new Collision2D(b), toB = new Collision2D(a);
@@ -121,6 +131,7 @@ namespace UnityEngine
 
         public static void Trigger(GameObject a, GameObject b)
         {
+            Pass("Start");
             if (CanTouch(a, b))
                 foreach (MonoBehaviour m in a.components.OfType<MonoBehaviour>().ToList()) Call(m, "OnTriggerEnter", b.collider);
             Frame();

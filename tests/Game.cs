@@ -46,6 +46,13 @@ public sealed class Game : IDisposable
     // The store answers that the product was paid for.
     public void Pay(string product) => Type("GoogleIABManager").GetMethod("payForTest").Invoke(null, new object[] { product });
 
+    // Sets a static field of the game's, as a setting that no player can reach.
+    public void Set(string type, string field, int value)
+    {
+        FieldInfo f = Type(type).GetField(field);
+        f.SetValue(null, f.FieldType.IsEnum ? Enum.ToObject(f.FieldType, value) : value);
+    }
+
     public dynamic Find(string name) => Type("UnityEngine.GameObject").GetMethod("Find").Invoke(null, new object[] { name });
 
     Type Type(string name) => context.Assemblies.Select(a => a.GetType(name)).First(t => t != null);
@@ -62,4 +69,6 @@ public static class Output
     // The first line that starts with the given text.
     public static string Line(this string output, string start) =>
         Regex.Match(output, "^" + Regex.Escape(start) + ".*$", RegexOptions.Multiline).Value;
+
+    public static int Lines(this string output, string start) => Regex.Matches(output, "^" + Regex.Escape(start), RegexOptions.Multiline).Count;
 }

@@ -43,7 +43,7 @@ public class BulletTests
         using Game game = new Game();
         game.Play("load ep1lvl1");
         game.Pay("szs.50bars");
-        game.Play("send HUD SwtichGunButtonPressed", "send PurchasePanel pistolGun", "send PurchasePanel pistolGun", "press 0 0 FireGun", "release");
+        game.FireNew("pistolGun");
         Assert.Contains("Bullet(Clone) [Bullet] pos=(436.33, -7, 0)", game.Play("wait 4.9", "show Bullet(Clone)"));
         Assert.Contains("No active object", game.Play("wait 0.1", "show Bullet(Clone)"));
     }

@@ -13,7 +13,8 @@ public class CivilianTests
         string killed = game.Play("load ep1lvl1", first, "release", then, "show Civilian");
         Assert.Contains("GA: Level1:Failure", killed);
         Assert.Contains("sprite=1", killed.Line("Civilian/Eye"));
-        Assert.Contains("HUD/LevelFailPanel", game.Play("hit Spikes Enemy1", "hit Spikes Enemy2", "hit Spikes Enemy3", "wait 2", "show HUD"));
+        game.KillAll();
+        Assert.Contains("HUD/LevelFailPanel", game.Play("wait 2", "show HUD"));
     }
 
     [Fact]
@@ -27,8 +28,9 @@ public class CivilianTests
     public void ABubbleCarriesACivilianOff()
     {
         using Game game = new Game();
-        string carried = game.Play("load ep1lvl1", "send HUD SwtichGunButtonPressed", "send PurchasePanel purchaseBubbleGun", "send PurchasePanel purchaseBubbleGun",
-            "press 0 0 FireGun", "release", "hit BubbleShot(Clone) Civilian", "wait 3", "show BubbleShot(Clone)");
+        game.Play("load ep1lvl1");
+        game.FireNew("purchaseBubbleGun");
+        string carried = game.Play("hit BubbleShot(Clone) Civilian", "wait 3", "show BubbleShot(Clone)");
         Assert.DoesNotContain("Failure", carried);
         Assert.Contains("BubbleShot(Clone)/Bubble/Civilian [Civilian] pos=(60, -1.87", carried);
     }

@@ -34,8 +34,9 @@ public class EnemyTests
     public void ABubbleCarriesAnEnemyUpUntilItLeavesThePlayAreaAndDies()
     {
         using Game game = new Game();
-        game.Play("load ep1lvl1", "send HUD SwtichGunButtonPressed", "send PurchasePanel purchaseBubbleGun", "send PurchasePanel purchaseBubbleGun",
-            "press 0 0 FireGun", "release", "hit BubbleShot(Clone) Enemy1");
+        game.Play("load ep1lvl1");
+        game.FireNew("purchaseBubbleGun");
+        game.Play("hit BubbleShot(Clone) Enemy1");
         string carried = game.Play("wait 4", "show BubbleShot(Clone)", "show HUD");
         Assert.Contains("BubbleShot(Clone)/Bubble/Enemy1 [enemy] pos=(20, 2.13, 0)", carried);
         Assert.Equal("3", Alive(carried));
@@ -48,7 +49,7 @@ public class EnemyTests
         using Game game = new Game();
         game.Play("load ep1lvl1");
         game.Pay("szs.50bars");
-        game.Play("send HUD SwtichGunButtonPressed", "send PurchasePanel gernadeGun", "send PurchasePanel gernadeGun", "press 0 0 FireGun", "release");
+        game.FireNew("gernadeGun");
         string ragdoll = game.Play("hit Grenade(Clone) Enemy1", "show Enemy1", "show HUD", "show Grenade(Clone)");
         Assert.Contains("Enemy1/Ragdoll ", ragdoll);
         Assert.Equal("3", Alive(ragdoll));
@@ -67,7 +68,7 @@ public class EnemyTests
         using Game game = new Game();
         game.Play("load ep1lvl1");
         game.Pay("szs.50bars");
-        game.Play("send HUD SwtichGunButtonPressed", "send PurchasePanel gernadeGun", "send PurchasePanel gernadeGun", "press 0 0 FireGun", "release");
+        game.FireNew("gernadeGun");
         Assert.Contains("No active object Explosive", game.Play("wait 2.9", "show Explosive"));
         Assert.Contains("Explosive pos=", game.Play("wait 0.1", "show Explosive"));
     }

@@ -43,6 +43,12 @@ public sealed class Game : IDisposable
         return played;
     }
 
+    // Buys a gun in the level's shop, equips it and fires it once.
+    public string FireNew(string gun) =>
+        Play("send HUD SwtichGunButtonPressed", "send PurchasePanel " + gun, "send PurchasePanel " + gun, "press 0 0 FireGun", "release");
+
+    public string KillAll() => Play("hit Spikes Enemy1", "hit Spikes Enemy2", "hit Spikes Enemy3");
+
     // The store answers that the product was paid for.
     public void Pay(string product) => Type("GoogleIABManager").GetMethod("payForTest").Invoke(null, new object[] { product });
 

@@ -23,20 +23,17 @@ public class GunTests
         using Game game = new Game();
         game.Play("load ep1lvl1");
         game.Pay("szs.100bars");
-        string pistol = game.Play("send HUD SwtichGunButtonPressed", "send PurchasePanel pistolGun", "send PurchasePanel pistolGun",
-            "press 0 0 FireGun", "release", "show HUD", "show Bullet(Clone)");
+        string pistol = game.FireNew("pistolGun") + game.Play("show HUD", "show Bullet(Clone)");
         Assert.Contains("sprite=3", pistol.Line("HUD/SelectedGun"));
         Assert.Contains("sprite=29", pistol.Line("HUD/FireGun"));
         Assert.Contains("text=\"x7\"", pistol.Line("HUD/txtBullets"));
         Assert.Contains("Bullet(Clone)", pistol);
 
-        string bubble = game.Play("send HUD SwtichGunButtonPressed", "send PurchasePanel purchaseBubbleGun", "send PurchasePanel purchaseBubbleGun",
-            "press 0 0 FireGun", "release", "show HUD/txtBullets", "show BubbleShot(Clone)");
+        string bubble = game.FireNew("purchaseBubbleGun") + game.Play("show HUD/txtBullets", "show BubbleShot(Clone)");
         Assert.Contains("text=\"x2\"", bubble.Line("HUD/txtBullets"));
         Assert.Contains("BubbleShot(Clone) [BaloonShot]", bubble);
 
-        string grenade = game.Play("send HUD SwtichGunButtonPressed", "send PurchasePanel gernadeGun", "send PurchasePanel gernadeGun",
-            "press 0 0 FireGun", "release", "show HUD/txtBullets", "show Grenade(Clone)");
+        string grenade = game.FireNew("gernadeGun") + game.Play("show HUD/txtBullets", "show Grenade(Clone)");
         Assert.Contains("text=\"x2\"", grenade.Line("HUD/txtBullets"));
         Assert.Contains("Grenade(Clone)", grenade);
     }

@@ -28,7 +28,9 @@ public class LevelCompleteTests
     public void StarsComeFromTheBulletsUsedCashStopsAtThreeStarsAndTheBestIsKept()
     {
         using Game game = new Game();
-        game.Play("load ep1lvl1", "hit Spikes Enemy1", "hit Spikes Enemy2", "hit Spikes Enemy3", "send LevelCompletePanel onNextPressed", "wait 0.1");
+        game.Play("load ep1lvl1");
+        game.KillAll();
+        game.Play("send LevelCompletePanel onNextPressed", "wait 0.1");
         for (int i = 0; i < 6; i++) game.Play("press 0 0 FireGun", "release");
         string before = game.Play("prefs");
         string first = game.Play("hit Spikes Enemy1", "wait 1", "hit Spikes Enemy2", "wait 1", "hit Spikes Enemy3", "wait 4", "show HUD/LevelCompletePanel", "prefs");
@@ -38,7 +40,7 @@ public class LevelCompleteTests
         Assert.Equal(Pref(before, "GameGold"), Pref(first, "GameGold"));
 
         before = game.Play("send LevelCompletePanel onRetryPressed", "wait 0.1", "prefs");
-        string best = game.Play("hit Spikes Enemy1", "hit Spikes Enemy2", "hit Spikes Enemy3", "prefs");
+        string best = game.KillAll() + game.Play("prefs");
         Assert.Contains("LevelStars_1_2 = 3", best);
         Assert.Equal(Pref(before, "GameCoins") + 3 + 60, Pref(best, "GameCoins"));
         Assert.Equal(Pref(before, "GameGold"), Pref(best, "GameGold"));
@@ -46,7 +48,7 @@ public class LevelCompleteTests
         game.Play("send LevelCompletePanel onRetryPressed", "wait 0.1");
         for (int i = 0; i < 9; i++) game.Play("press 0 0 FireGun", "release");
         before = game.Play("prefs");
-        string worse = game.Play("hit Spikes Enemy1", "hit Spikes Enemy2", "hit Spikes Enemy3", "prefs");
+        string worse = game.KillAll() + game.Play("prefs");
         Assert.Contains("LevelStars_1_2 = 3", worse);
         Assert.Equal(Pref(before, "GameCoins") + 60, Pref(worse, "GameCoins"));
     }
@@ -55,13 +57,16 @@ public class LevelCompleteTests
     public void NextRetryUpgradeAndBackLoadTheirScenes()
     {
         using Game game = new Game();
-        game.Play("load ep1lvl1", "hit Spikes Enemy1", "hit Spikes Enemy2", "hit Spikes Enemy3");
+        game.Play("load ep1lvl1");
+        game.KillAll();
         Assert.Contains("== scene UpgradeScene ==", game.Play("send LevelCompletePanel onUpgradePressed"));
-        game.Play("load ep1lvl1", "hit Spikes Enemy1", "hit Spikes Enemy2", "hit Spikes Enemy3");
+        game.Play("load ep1lvl1");
+        game.KillAll();
         Assert.Contains("== scene LevelMenu ==", game.Play("send LevelCompletePanel onBackPressed"));
-        game.Play("load ep1lvl1", "hit Spikes Enemy1", "hit Spikes Enemy2", "hit Spikes Enemy3");
+        game.Play("load ep1lvl1");
+        game.KillAll();
         Assert.Contains("== scene ep1lvl1 ==", game.Play("send LevelCompletePanel onRetryPressed"));
-        game.Play("hit Spikes Enemy1", "hit Spikes Enemy2", "hit Spikes Enemy3");
+        game.KillAll();
         string next = game.Play("send LevelCompletePanel onNextPressed", "wait 0.1", "show HUD/GameTopbarPanel");
         Assert.Contains("== scene ep1lvl2 ==", next);
         Assert.Contains("text=\"Level : 2\"", next.Line("HUD/GameTopbarPanel/textLevel"));

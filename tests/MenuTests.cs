@@ -37,7 +37,9 @@ public class MenuTests
         Assert.Contains("sprite=1", fresh.Line("LevelMenu/LevelUpTo10/1 "));
         Assert.Contains("sprite=0", fresh.Line("LevelMenu/LevelUpTo10/2 "));
 
-        string won = game.Play("load ep1lvl1", "hit Spikes Enemy1", "hit Spikes Enemy2", "hit Spikes Enemy3", "send LevelCompletePanel onBackPressed",
+        game.Play("load ep1lvl1");
+        game.KillAll();
+        string won = game.Play("send LevelCompletePanel onBackPressed",
             "wait 2", "show LevelMenu/LevelUpTo10");
         Assert.Contains("sprite=1", won.Line("LevelMenu/LevelUpTo10/2 "));
         Assert.Contains("sprite=8", won.Line("LevelMenu/LevelUpTo10/1/Star3"));

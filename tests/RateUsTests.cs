@@ -6,7 +6,7 @@ public class RateUsTests
     static string Win(Game game, int level)
     {
         game.Play(level == 1 ? "load ep1lvl1" : "send LevelCompletePanel onNextPressed", "wait 0.1");
-        string shown = game.Play("hit Spikes Enemy1", "hit Spikes Enemy2", "hit Spikes Enemy3", "show HUD/LevelCompletePanel/RateUs");
+        string shown = game.KillAll() + game.Play("show HUD/LevelCompletePanel/RateUs");
         Assert.Contains("Level" + level + ":Success", shown);
         return shown;
     }

@@ -43,7 +43,7 @@ public class StoreTests
         Assert.Contains("AdMob: banner hidden", removed);
         Assert.Contains("AdsRemoved = 1", removed);
 
-        string later = game.Play("load MainMenu", "load ep1lvl1", "hit Spikes Enemy1", "hit Spikes Enemy2", "hit Spikes Enemy3", "wait 5");
+        string later = game.Play("load MainMenu", "load ep1lvl1") + game.KillAll() + game.Play("wait 5");
         Assert.Contains("Level1:Success", later);
         Assert.DoesNotContain("AdMob", later);
         Assert.DoesNotContain("Upsight: content", later);

@@ -1,0 +1,31 @@
+using Xunit;
+
+public class TankTests
+{
+    [Fact]
+    public void TheTurretTurnsToTheTouchAndFiresOncePerPressWhileItHasBullets()
+    {
+        using Game game = new Game();
+        Assert.Contains("rot=45", game.Play("load Tank", "press 0 50", "release", "show Tank").Line("Tank "));
+        string held = game.Play("press 0 0 FireButton", "wait 0.5", "show");
+        Assert.Equal(1, held.Lines("Bullet(Clone)"));
+        Assert.Contains("rot=45", held.Line("Bullet(Clone)"));
+        Assert.Contains("rot=45", held.Line("Tank "));
+        for (int i = 1; i < 10; i++) game.Play("release", "press 0 0 FireButton");
+        Assert.Contains("No More Bullets", game.Play("release", "press 0 0 FireButton"));
+    }
+
+    [Fact]
+    public void TheMissileHomesInGrowingThenShrinkingAndTakesTheNextEnemyUntilNoneIsLeft()
+    {
+        using Game game = new Game();
+        Assert.Contains("Missile pos=(-31, -10, 0) scale=(0.59, 0.59, 1)", game.Play("load Tank", "wait 1", "show Missile"));
+        Assert.Contains("Missile pos=(-5.8, -10, 0) scale=(0.88, 0.88, 1)", game.Play("wait 0.6", "show Missile"));
+        Assert.Contains("Missile pos=(10.6, -10, 0) scale=(0.87, 0.87, 1)", game.Play("wait 0.3", "show Missile"));
+        game.Find("Enemy1").SetActive(false);
+        Assert.Contains("Missile pos=(35.2, -6.73, 0) rot=24", game.Play("wait 0.3", "show Missile"));
+        Assert.Contains("Missile pos=(54.8, 6.13, 0) rot=48", game.Play("wait 0.3", "show Missile"));
+        game.Find("Enemy2").SetActive(false);
+        Assert.Contains("No active object Missile", game.Play("wait 0.1", "show Missile"));
+    }
+}

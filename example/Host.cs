@@ -10,6 +10,7 @@ public static class Host
 {
     public static void Start()
     {
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Scenes.Register();
         Engine.Build(Scenes.Persistent);
         Application.LoadLevel("MainMenu");

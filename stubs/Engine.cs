@@ -20,8 +20,6 @@ namespace UnityEngine
 
         public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         public static GameObject pointerOver;
-        public static int exceptions;
-        public static string loadedScene;
         internal static string pendingScene;
         internal static event Action tweens;
 
@@ -162,7 +160,7 @@ namespace UnityEngine
             MethodInfo method = Method(target.GetType(), name, args.Length) ?? (args.Length == 1 ? Method(target.GetType(), name, 0) : null);
             if (method == null) return false;
             try { method.Invoke(target, method.GetParameters().Length == 0 ? null : args); }
-            catch (TargetInvocationException e) { LogException(e.InnerException); }
+            catch (Exception e) { LogException(e is TargetInvocationException t ? t.InnerException : e); }
             return true;
         }
 
@@ -177,7 +175,6 @@ namespace UnityEngine
 
         static void LogException(Exception e)
         {
-            exceptions++;
             Console.WriteLine("Exception: " + e);
         }
 
@@ -314,7 +311,6 @@ namespace UnityEngine
             foreach (GameObject go in Live().Where(g => g.transform.parent == null && !kept.Contains(g)).ToList()) DestroyNow(go);
             objects.RemoveAll(g => g.destroyed);
             Physics.ignored.RemoveWhere(p => !p.Item1 || !p.Item2);
-            loadedScene = name;
             Debug.Log($"== scene {name} ==");
             Build(builder);
         }

@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -36,7 +35,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject copy = Engine.Clone(GameObjectOf(original), out Dictionary<Object, Object> map);
+            Engine.Clone(GameObjectOf(original), out Dictionary<Object, Object> map);
             return (T)map[original];
         }
 

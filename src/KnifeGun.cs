@@ -13,36 +13,42 @@ public class KnifeGun : MonoBehaviour
     GameObject top2;
     public HUDScript mHud;
 
-    /// <summary>
-    /// Fires a pooled bullet from FirePosition along the barrel, as the other guns do.
-    /// </summary>
     public void FireBullet()
     {
-        Vector3 direction = (gameObject.transform.GetChild(0).position - transform.position).normalized;
-        if (maxShots > shotCounter)
+        fire(this, BulletPrefab, bulletSpeed, maxShots, ref shotCounter, top1, top2, mHud);
+    }
+
+    /// <summary>
+    /// Fires a pooled bullet from FirePosition along the barrel while the gun has shots, as the
+    /// other guns do; the pistol fires the same way.
+    /// </summary>
+    public static void fire(MonoBehaviour gun, Bullet prefab, float speed, int max, ref int counter, GameObject top1, GameObject top2, HUDScript hud)
+    {
+        Vector3 direction = (gun.transform.GetChild(0).position - gun.transform.position).normalized;
+        if (max > counter)
         {
-            shotCounter++;
+            counter++;
             Constant.isBulletsRefilled = false;
 
-            Bullet bullet = ObjectPool.Spawn(BulletPrefab, gameObject.transform.FindChild("FirePosition").position, transform.rotation);
+            Bullet bullet = ObjectPool.Spawn(prefab, gun.transform.FindChild("FirePosition").position, gun.transform.rotation);
             bullet.resetBullet();
-            bullet.rigidbody2D.AddForce(new Vector2(direction.x, direction.y) * bulletSpeed, ForceMode2D.Impulse);
+            bullet.rigidbody2D.AddForce(new Vector2(direction.x, direction.y) * speed, ForceMode2D.Impulse);
 
-            GetComponent<BaloonGun>().fireSubGun(top1);
-            GetComponent<BaloonGun>().fireSubGun(top2);
+            gun.GetComponent<BaloonGun>().fireSubGun(top1);
+            gun.GetComponent<BaloonGun>().fireSubGun(top2);
             Constant.totalBullets++;
-            mHud.updateHudText();
+            hud.updateHudText();
             if (Constant.isMusicEnabled)
             {
-                audio.Play();
+                gun.audio.Play();
             }
-            mHud.maxBullets = maxShots;
-            mHud.counterBullet = shotCounter;
-            mHud.FireBulletButtonPressed();
+            hud.maxBullets = max;
+            hud.counterBullet = counter;
+            hud.FireBulletButtonPressed();
         }
         else
         {
-            mHud.startFading();
+            hud.startFading();
             Constant.enableBulletAnimation = true;
         }
     }

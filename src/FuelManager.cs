@@ -11,12 +11,6 @@ public class FuelManager : MonoBehaviour
 
     // A full tank starts four levels.
     private const float FUEL_PER_LEVEL = 0.25f;
-    private static FuelManager instance;
-
-    void Awake()
-    {
-        instance = this;
-    }
 
     void Start()
     {
@@ -30,6 +24,10 @@ public class FuelManager : MonoBehaviour
         {
             secondsPlayed++;
         }
+        else
+        {
+            secondsPlayed = 0;
+        }
         GameObject topBar = GameObject.Find("TopBar");
         if (topBar != null)
         {
@@ -38,6 +36,7 @@ public class FuelManager : MonoBehaviour
         if (secondsPlayed >= maxSecToRefillFuel)
         {
             FillFuel();
+            secondsPlayed = 0;
         }
     }
 
@@ -49,9 +48,5 @@ public class FuelManager : MonoBehaviour
     public static void FillFuel()
     {
         PreferenceManager.setFuelValue(1f);
-        if (instance != null)
-        {
-            instance.secondsPlayed = 0;
-        }
     }
 }

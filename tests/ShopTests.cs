@@ -67,6 +67,15 @@ public class ShopTests
     }
 
     [Fact]
+    public void ATankFilledWithGoldStartsTheNextCountdownAfresh()
+    {
+        using Game game = new Game();
+        game.Play("load UpgradeScene", "send UpgradeScene nextbuttonPressed", "load UpgradeScene", "wait 100",
+            "send UpgradeScene PurchaseEnergyDialogYesBtnAction", "wait 1", "send UpgradeScene nextbuttonPressed", "load UpgradeScene");
+        Assert.Contains("text=\"09:5", game.Play("wait 3", "show TopBar").Line("TopBar/EnergyTimer"));
+    }
+
+    [Fact]
     public void AchievementsSignInThenShowAndAddCashOpensTheStore()
     {
         using Game game = new Game();

@@ -40,6 +40,7 @@ public sealed class Game : IDisposable
         string played = output.ToString().Substring(read);
         read += played.Length;
         Assert.DoesNotContain("Exception", played);
+        Assert.DoesNotContain("Error", played);
         return played;
     }
 

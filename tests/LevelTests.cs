@@ -35,7 +35,8 @@ public class LevelTests
     public void TheHudsRetryUsesFuelOrOpensTheEnergyDialog()
     {
         using Game game = new Game();
-        string retried = game.Play("load ep1lvl1", "hit Spikes Civilian", "wait 2", "send HUD onRetryPressed", "prefs");
+        game.Play("load ep1lvl1", "hit Spikes Civilian", "wait 2");
+        string retried = game.Play("send HUD onRetryPressed", "prefs");
         Assert.Contains("== scene ep1lvl1 ==", retried);
         Assert.Contains("Fuel = 0.75", retried);
         for (int i = 0; i < 3; i++) game.Play("send HUD onRetryPressed");

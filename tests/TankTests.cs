@@ -3,7 +3,7 @@ using Xunit;
 public class TankTests
 {
     [Fact]
-    public void TheTurretTurnsToTheTouchAndFiresOncePerPressWhileItHasBullets()
+    public void TheTurretTurnsToTheTouchAndFiresOncePerPressWhileItHasBulletsAndItsBulletsKill()
     {
         using Game game = new Game();
         Assert.Contains("rot=45", game.Play("load Tank", "press 0 50", "release", "show Tank").Line("Tank "));
@@ -11,8 +11,10 @@ public class TankTests
         Assert.Equal(1, held.Lines("Bullet(Clone)"));
         Assert.Contains("rot=45", held.Line("Bullet(Clone)"));
         Assert.Contains("rot=45", held.Line("Tank "));
+        Assert.Contains("text=\"1\"", game.Play("hit Bullet(Clone) Enemy1", "show HUD/GameTopbarPanel/txtZombieCount"));
         for (int i = 1; i < 10; i++) game.Play("release", "press 0 0 FireButton");
         Assert.Contains("No More Bullets", game.Play("release", "press 0 0 FireButton"));
+        Assert.Contains("Level1:Success", game.Play("hit Bullet(Clone) Enemy2"));
     }
 
     [Fact]

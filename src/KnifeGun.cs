@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class KnifeGun : MonoBehaviour
 {
+
     public int maxShots;
     public Bullet BulletPrefab;
     public int shotCounter;
@@ -15,41 +16,52 @@ public class KnifeGun : MonoBehaviour
 
     public void FireBullet()
     {
-        fire(this, BulletPrefab, bulletSpeed, maxShots, ref shotCounter, top1, top2, mHud);
-    }
 
-    /// <summary>
-    /// Fires a pooled bullet from FirePosition along the barrel while the gun has shots, as the
-    /// other guns do; the pistol fires the same way.
-    /// </summary>
-    public static void fire(MonoBehaviour gun, Bullet prefab, float speed, int max, ref int counter, GameObject top1, GameObject top2, HUDScript hud)
-    {
-        Vector3 direction = (gun.transform.GetChild(0).position - gun.transform.position).normalized;
-        if (max > counter)
+        // The aim runs from this gun's centre towards its first child, along the barrel.
+        Vector3 firingPosition = gameObject.transform.GetChild(0).position;
+        Vector3 direction = ( firingPosition - transform.position ).normalized;
+        Vector2 direction2D = new Vector2(direction.x,direction.y);
+
+        if (maxShots > shotCounter)
         {
-            counter++;
+            shotCounter++;
+
             Constant.isBulletsRefilled = false;
 
-            Bullet bullet = ObjectPool.Spawn(prefab, gun.transform.FindChild("FirePosition").position, gun.transform.rotation);
-            bullet.resetBullet();
-            bullet.rigidbody2D.AddForce(new Vector2(direction.x, direction.y) * speed, ForceMode2D.Impulse);
+            Vector3 _posTip = gameObject.transform.FindChild("FirePosition").position;
 
-            gun.GetComponent<BaloonGun>().fireSubGun(top1);
-            gun.GetComponent<BaloonGun>().fireSubGun(top2);
+            Bullet C = ObjectPool.Spawn(BulletPrefab, _posTip, transform.rotation);
+            C.resetBullet();
+            C.rigidbody2D.AddForce(direction2D * bulletSpeed,ForceMode2D.Impulse);
+
+            fireSubGun(top1);
+            fireSubGun(top2);
+
             Constant.totalBullets++;
-            hud.updateHudText();
-            if (Constant.isMusicEnabled)
-            {
-                gun.audio.Play();
+
+            mHud.updateHudText();
+            if(Constant.isMusicEnabled){
+                audio.Play();
             }
-            hud.maxBullets = max;
-            hud.counterBullet = counter;
-            hud.FireBulletButtonPressed();
+
+            mHud.maxBullets = maxShots;
+            mHud.counterBullet = shotCounter;
+            mHud.FireBulletButtonPressed();
+
         }
         else
         {
-            hud.startFading();
+            mHud.startFading();
             Constant.enableBulletAnimation = true;
+        }
+
+    }
+
+    public void fireSubGun(GameObject gun)
+    {
+        if (gun.activeSelf)
+        {
+            gun.GetComponent<SubFireScript>().Fire();
         }
     }
 }

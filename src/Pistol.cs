@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class Pistol : MonoBehaviour
 {
+
     public int maxBullets;
     public Bullet BulletPrefab;
     public int counterBullet;
@@ -15,6 +16,52 @@ public class Pistol : MonoBehaviour
 
     public void FireBullet()
     {
-        KnifeGun.fire(this, BulletPrefab, bulletSpeed, maxBullets, ref counterBullet, top1, top2, mHud);
+
+        // The aim runs from this gun's centre towards its first child, along the barrel.
+        Vector3 firingPosition = gameObject.transform.GetChild(0).position;
+        Vector3 direction = ( firingPosition - transform.position ).normalized;
+        Vector2 direction2D = new Vector2(direction.x,direction.y);
+
+        if (maxBullets > counterBullet)
+        {
+            counterBullet++;
+
+            Constant.isBulletsRefilled = false;
+
+            Vector3 _posTip = gameObject.transform.FindChild("FirePosition").position;
+
+            Bullet C = ObjectPool.Spawn(BulletPrefab, _posTip, transform.rotation);
+            C.resetBullet();
+            C.rigidbody2D.AddForce(direction2D * bulletSpeed,ForceMode2D.Impulse);
+
+            fireSubGun(top1);
+            fireSubGun(top2);
+
+            Constant.totalBullets++;
+
+            mHud.updateHudText();
+            if(Constant.isMusicEnabled){
+                audio.Play();
+            }
+
+            mHud.maxBullets = maxBullets;
+            mHud.counterBullet = counterBullet;
+            mHud.FireBulletButtonPressed();
+
+        }
+        else
+        {
+            mHud.startFading();
+            Constant.enableBulletAnimation = true;
+        }
+
+    }
+
+    public void fireSubGun(GameObject gun)
+    {
+        if (gun.activeSelf)
+        {
+            gun.GetComponent<SubFireScript>().Fire();
+        }
     }
 }

@@ -15,7 +15,9 @@ public class MainMenuScript : MonoBehaviour {
 	void Start () {
 		Constant.Current_Scene = Constant.Scenes.MainMenu;
 		StartCoroutine(animateButtons());
-		if(!AdManager.isBannerLoaded) AdManager.loadBanner();
+		if(!AdManager.isBannerLoaded){
+			AdManager.loadBanner();
+		}
 		AdManager.ShowAdmobBanner();
 		AdManager.LoadMopubInterstitial();
 		// A fuel value of -1 marks a first run; fuel is set and filled once.

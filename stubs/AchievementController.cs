@@ -1,12 +1,10 @@
-// Stand-in for the Play Games achievements controller: logs what it is asked, remembers the
-// achievements unlocked, and is signed in after SignIn.
-using System.Collections.Generic;
+// Stand-in for the Play Games achievements controller: logs what it is asked, and is signed in
+// after SignIn.
 using UnityEngine;
 
 public static class AchievementController
 {
     static bool signedIn;
-    public static readonly HashSet<string> unlocked = new HashSet<string>();
 
     public static bool IsLoggedIn() => signedIn;
 
@@ -20,7 +18,6 @@ public static class AchievementController
 
     public static void UnlockAchievement(string id)
     {
-        unlocked.Add(id);
         Debug.Log("Achievements: unlocked " + id);
     }
 }

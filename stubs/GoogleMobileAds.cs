@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api): banners and interstitials that log
-// what they are asked and remember it. A loaded interstitial is ready at once and shows once.
+// what they are asked. A loaded interstitial is ready at once and shows once.
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -22,24 +22,20 @@ namespace GoogleMobileAds.Api
     public class BannerView
     {
         readonly string adUnitId;
-        public bool loaded, shown;
         public BannerView(string adUnitId, AdSize size, AdPosition position) { this.adUnitId = adUnitId; }
 
         public void LoadAd(AdRequest request)
         {
-            loaded = true;
             Debug.Log("AdMob: banner loaded " + adUnitId);
         }
 
         public void Show()
         {
-            shown = true;
             Debug.Log("AdMob: banner shown");
         }
 
         public void Hide()
         {
-            shown = false;
             Debug.Log("AdMob: banner hidden");
         }
     }

@@ -38,7 +38,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; }
         public Transform transform => gameObject.transform;
-        public Collider2D collider => gameObject.collider2D;
         internal Collision2D(GameObject other) { gameObject = other; }
     }
 
@@ -71,10 +70,8 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public int timesPlayed;
         public void Play()
         {
-            timesPlayed++;
             Debug.Log($"(sound: {name})");
         }
     }

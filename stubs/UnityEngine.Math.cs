@@ -126,10 +126,7 @@ namespace UnityEngine
         public static int Range(int min, int max) => generator.Next(min, max);
     }
 
-    public struct LayerMask
-    {
-        public int value;
-    }
+    public struct LayerMask { }
 
     public struct Ray
     {

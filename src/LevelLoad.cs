@@ -120,9 +120,6 @@ public class LevelLoad : MonoBehaviour {
 		LevelUpTo20.SetActive(true);
 		
 		iTween.MoveTo(LevelUpTo10,iTween.Hash("position",new Vector3(-779.5649f,0,-5.56f) ,"islocal",true,"time",DOOR_OPEN_CLOSE_TIME,"oncomplete","DoneAnimation","oncompletetarget",gameObject,"oncompleteparams",LevelUpTo10));
-		// The outgoing page is deactivated at once, so only the incoming page is visible during
-		// the slide.
-		LevelUpTo10.SetActive(false);
 		
 	}
 	
@@ -133,12 +130,14 @@ public class LevelLoad : MonoBehaviour {
 		LevelUpTo10.SetActive(true);
 		
 		iTween.MoveTo(LevelUpTo20,iTween.Hash("position",new Vector3(779.5649f,0,-5.56f) ,"islocal",true,"time",DOOR_OPEN_CLOSE_TIME,"oncomplete","DoneAnimation","oncompletetarget",gameObject,"oncompleteparams",LevelUpTo20));
-		LevelUpTo20.SetActive(false);
 		
 	}
 	
 	void DoneAnimation(GameObject In){
 		isAnimationComplete = true;
+		// The outgoing page is deactivated once its slide ends, since a tween stops on an inactive
+		// object.
+		In.SetActive(false);
 		In.transform.position =  Pos10;
 		backButton.transform.collider.enabled = true;
 		nextButton.transform.collider.enabled = true;

@@ -1,6 +1,6 @@
 // Stand-in for the iTween plug-in: a working replacement for the tweens the scripts start. A tween
-// moves, scales or turns its object over its time on the frames (easing is linear), runs to its end
-// even when its object is deactivated, then sends "oncomplete" to its target with "oncompleteparams".
+// moves, scales or turns its object over its time on the frames its object is active (easing is
+// linear), then sends "oncomplete" to its target with "oncompleteparams".
 // A new tween of the same kind on an object replaces the running one.
 using System;
 using System.Collections;
@@ -15,7 +15,7 @@ public class iTween
     {
         public string kind;
         public GameObject target;
-        public float start, time;
+        public float elapsed, time;
         public Action<float> apply;
         public Hashtable args;
     }
@@ -79,7 +79,7 @@ public class iTween
     static void Start(string kind, GameObject target, Hashtable args, Action<float> apply)
     {
         running.RemoveAll(t => t.kind == kind && t.target == target);
-        running.Add(new Tween { kind = kind, target = target, start = Time.time, time = Convert.ToSingle(args["time"] ?? 1f), apply = apply, args = args });
+        running.Add(new Tween { kind = kind, target = target, time = Convert.ToSingle(args["time"] ?? 1f), apply = apply, args = args });
     }
 
     static void Tick()
@@ -91,7 +91,9 @@ public class iTween
                 running.Remove(t);
                 continue;
             }
-            float f = t.time <= 0 ? 1 : Math.Min(1, (Time.time - t.start + 1e-4f) / t.time);
+            if (!t.target.activeInHierarchy) continue;
+            float f = t.time <= 0 ? 1 : Math.Min(1, (t.elapsed + 1e-4f) / t.time);
+            t.elapsed += Time.deltaTime;
             t.apply(f);
             if (f < 1) continue;
             running.Remove(t);

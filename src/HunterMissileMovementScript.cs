@@ -141,12 +141,11 @@ public class HunterMissileMovementScript : MonoBehaviour
         }
         yield return new WaitForEndOfFrame();
 
-        // Speed grows by 6 units per second until capped at 10. Translate moves that many units
-        // every frame, so the distance travelled depends on frame rate.
+        // Speed grows by 6 units per second each second until capped at 10 units per second.
         speed = speed + SPEED_STEP * Time.deltaTime;
         speed = speed > MAX_SPEED ? MAX_SPEED : speed;
 
-        gameObject.transform.Translate(new Vector3(speed, 0, 0));
+        gameObject.transform.Translate(new Vector3(speed * Time.deltaTime, 0, 0));
 
         float pAngle = UtilMethods.getAngle((Vector2)TargetPlane.transform.position, (Vector2)transform.position);
         float angle = Mathf.MoveTowardsAngle(lastAngle, 180 / Mathf.PI * pAngle,  tolerance * Time.deltaTime);

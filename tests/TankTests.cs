@@ -21,12 +21,11 @@ public class TankTests
     public void TheMissileHomesInGrowingThenShrinkingAndTakesTheNextEnemyUntilNoneIsLeft()
     {
         using Game game = new Game();
-        Assert.Contains("Missile pos=(-31, -10, 0) scale=(0.59, 0.59, 1)", game.Play("load Tank", "wait 1", "show Missile"));
-        Assert.Contains("Missile pos=(-5.8, -10, 0) scale=(0.88, 0.88, 1)", game.Play("wait 0.6", "show Missile"));
-        Assert.Contains("Missile pos=(10.6, -10, 0) scale=(0.87, 0.87, 1)", game.Play("wait 0.3", "show Missile"));
+        Assert.Contains("Missile pos=(-39.7, -10, 0) scale=(0.5, 0.5, 1)", game.Play("load Tank", "wait 1", "show Missile"));
+        Assert.Contains("Missile pos=(-10.17, -10, 0) scale=(0.87, 0.87, 1)", game.Play("wait 7", "show Missile"));
+        Assert.Contains("Missile pos=(19.83, -10, 0) scale=(0.76, 0.76, 1)", game.Play("wait 6", "show Missile"));
         game.Find("Enemy1").SetActive(false);
-        Assert.Contains("Missile pos=(35.2, -6.73, 0) rot=24", game.Play("wait 0.3", "show Missile"));
-        Assert.Contains("Missile pos=(54.8, 6.13, 0) rot=48", game.Play("wait 0.3", "show Missile"));
+        Assert.Contains("Missile pos=(23.18, -6.99, 0) rot=90", game.Play("wait 1", "show Missile"));
         game.Find("Enemy2").SetActive(false);
         Assert.Contains("No active object Missile", game.Play("wait 0.1", "show Missile"));
     }

@@ -84,23 +84,22 @@ public class LevelCompleteScript : MonoBehaviour {
 		
 		PreferenceManager.setToTalKilledEnemies();
 		PreferenceManager.setPlayedLevel();
-		// The lower tiers use closed ranges, so a player who passes a whole range within a single
-		// level never gets that tier's achievement. From 100 upward the checks are open-ended and
-		// each tier is unlocked again on every completion.
-		if(PreferenceManager.totalKilledEnemies() >= 1 &&PreferenceManager.totalKilledEnemies() < 5){
+		// Each tier's check is open-ended, so a tier passed within a single level is still unlocked;
+		// each reached tier is unlocked again on every completion.
+		if(PreferenceManager.totalKilledEnemies() >= 1){
 			AchievementController.UnlockAchievement("YOUR_ACHIEVEMENT_ID_1");
 		}
-		if(PreferenceManager.totalKilledEnemies() >= 5&& PreferenceManager.totalKilledEnemies() < 10){
+		if(PreferenceManager.totalKilledEnemies() >= 5){
 			AchievementController.UnlockAchievement("YOUR_ACHIEVEMENT_ID_2");
 		}
 		
-		if(PreferenceManager.totalKilledEnemies() >= 10&& PreferenceManager.totalKilledEnemies() < 20){
+		if(PreferenceManager.totalKilledEnemies() >= 10){
 			AchievementController.UnlockAchievement("YOUR_ACHIEVEMENT_ID_3");
 		}
-		if(PreferenceManager.totalKilledEnemies() >= 20&& PreferenceManager.totalKilledEnemies() < 50){
+		if(PreferenceManager.totalKilledEnemies() >= 20){
 			AchievementController.UnlockAchievement("YOUR_ACHIEVEMENT_ID_4");
 		}
-		if(PreferenceManager.totalKilledEnemies() >= 50&& PreferenceManager.totalKilledEnemies() < 100){
+		if(PreferenceManager.totalKilledEnemies() >= 50){
 			AchievementController.UnlockAchievement("YOUR_ACHIEVEMENT_ID_5");
 		}
 		if(PreferenceManager.totalKilledEnemies() >= 100){

@@ -10,7 +10,11 @@ public class UpsightAdmanager : MonoBehaviour{
 	// Use this for initialization
 	void Start () {
 		DontDestroyOnLoad(gameObject);
+#if UNITY_IPHONE
+		Upsight.init (iosAppToken, iosAppSecret, null);
+#else
 		Upsight.init (androidAppToken, androidAppSecret, null);
+#endif
 		Upsight.requestAppOpen ();
 	}
 

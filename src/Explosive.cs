@@ -8,6 +8,7 @@ public class Explosive : MonoBehaviour
     public float delayBeforeExplode;
     public float explodeTime;
     bool isExploding;
+    bool hasStarted;
     public GameObject blast;
 
     // Use this for initialization
@@ -18,6 +19,12 @@ public class Explosive : MonoBehaviour
 
     public IEnumerator explode()
     {
+        // One explosion only: a second hit or call would grow the radius again.
+        if (hasStarted)
+        {
+            yield break;
+        }
+        hasStarted = true;
         if (blast != null)
         {
             blast.SetActive(true);

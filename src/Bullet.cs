@@ -105,7 +105,7 @@ public class Bullet : MonoBehaviour
 	{
 		GameObject[] b = GameObject.FindGameObjectsWithTag ("Bullet");
 		foreach (GameObject bElement in b) {
-			Physics.IgnoreCollision (gameObject.collider, bElement.collider);
+			Physics2D.IgnoreCollision (gameObject.collider2D, bElement.collider2D);
 		}
 		
 	}

@@ -6,7 +6,7 @@ public class MainSceenObjectRotation : MonoBehaviour {
 	public float intensity = 0.5f;
 	// Use this for initialization
 	void Start () {
-		rotation = this.transform.localRotation.z;
+		rotation = Mathf.DeltaAngle(0, this.transform.localRotation.eulerAngles.z);
 	}
 	
 	// Update is called once per frame
@@ -20,6 +20,6 @@ public class MainSceenObjectRotation : MonoBehaviour {
 		else if(rotation < -10){
 		offset =5;
 		}
-		this.transform.localRotation =Quaternion.Euler(new Vector3(transform.localRotation.x,transform.localRotation.y,rotation));
+		this.transform.localRotation =Quaternion.Euler(new Vector3(transform.localRotation.eulerAngles.x,transform.localRotation.eulerAngles.y,rotation));
 	}
 }

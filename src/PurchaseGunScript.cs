@@ -116,6 +116,7 @@ public class PurchaseGunScript : MonoBehaviour {
 		if(PreferenceManager.GetGameGold() >= 10)
 		{
 			PreferenceManager.addGameGold(-10);
+			totalCash = totalCash - 10;
 			PreferenceManager.setFuelValue(1);
             FuelManager.FillFuel();
 			PurchaseEnergyDialog.SetActive(false);

@@ -95,6 +95,7 @@ public class StorePurchaseGunScript : MonoBehaviour {
 		if(PreferenceManager.GetGameGold() >= 10)
 		{	
 			PreferenceManager.addGameGold(-10);
+			totalCash = totalCash - 10;
 			// Unlike the in-level panel, FuelManager.FillFuel is not called here, so only the
 			// saved value is set to full.
 			PreferenceManager.setFuelValue(1f);

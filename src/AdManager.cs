@@ -116,6 +116,10 @@ public class AdManager {
 	
 	public static void RequestAdMobInterstitial() {
 		if(!AdsRemoved){
+			if(interstitial != null)
+			{
+				interstitial.Destroy();
+			}
 			interstitial = new InterstitialAd(AdManager.AdMob_AllInterstitial);
 			AdRequest request = new AdRequest.Builder().Build();
 			interstitial.LoadAd(request);

@@ -59,5 +59,10 @@ namespace GoogleMobileAds.Api
             loaded = false;
             Debug.Log("AdMob: interstitial shown");
         }
+
+        public void Destroy()
+        {
+            Debug.Log("AdMob: interstitial destroyed");
+        }
     }
 }

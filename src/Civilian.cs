@@ -14,18 +14,18 @@ public class Civilian : MonoBehaviour
     void Start()
     {
         //ignoring a collision with other's collider
-        GameObject[] grounds = GameObject.FindGameObjectsWithTag("Civilian");
-        foreach (GameObject ground in grounds)
+        GameObject[] civilians = GameObject.FindGameObjectsWithTag("Civilian");
+        foreach (GameObject civilian in civilians)
         {
             // Civilians do not collide with each other or with objects tagged enemy that exist at
             // Start.
-            Physics2D.IgnoreCollision(collider2D, ground.collider2D);
+            Physics2D.IgnoreCollision(collider2D, civilian.collider2D);
         }
 
-        GameObject[] woodenBox = GameObject.FindGameObjectsWithTag("enemy");
-        foreach (GameObject ground in woodenBox)
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag("enemy");
+        foreach (GameObject enemy in enemies)
         {
-            Physics2D.IgnoreCollision(collider2D, ground.collider2D);
+            Physics2D.IgnoreCollision(collider2D, enemy.collider2D);
         }
 
     }

@@ -20,7 +20,7 @@ public class PurchaseGunScript : MonoBehaviour {
 	PlayerControlScript PlayerScript;
 
 	int[] GunsPrice ;
-	int totalCash;
+	int totalGold;
 	
     public GameObject SelectedGun;
 	// Use this for initialization
@@ -43,7 +43,7 @@ public class PurchaseGunScript : MonoBehaviour {
         PlayerScript = GameObject.FindGameObjectWithTag("PlayerScript").gameObject.GetComponent<PlayerControlScript>();
 		GunsPrice = Constant.GunsPrice;
 		GA.Log ("Level"+Constant.CURRENT_LEVEL+":Upgrade");
-		totalCash = PreferenceManager.GetGameGold();
+		totalGold = PreferenceManager.GetGameGold();
 		// Index 0 is the knife, whose price label is never written here, so GunsPrice order must
 		// stay knife, bubble, pistol, grenade, shotgun.
 		bubbleGunPrice.text = GunsPrice[1]+"";
@@ -116,7 +116,7 @@ public class PurchaseGunScript : MonoBehaviour {
 		if(PreferenceManager.GetGameGold() >= 10)
 		{
 			PreferenceManager.addGameGold(-10);
-			totalCash = totalCash - 10;
+			totalGold = totalGold - 10;
 			PreferenceManager.setFuelValue(1);
             FuelManager.FillFuel();
 			PurchaseEnergyDialog.SetActive(false);
@@ -149,9 +149,9 @@ public class PurchaseGunScript : MonoBehaviour {
 	{
         if (knifeGunButton.transform.GetComponent<tk2dSprite>().spriteId != 4)
         {
-            // totalCash is the copy cached when the panel opened, lowered by each purchase, not a
+            // totalGold is the copy cached when the panel opened, lowered by each purchase, not a
             // fresh read of saved gold.
-            if (GunsPrice[0] <= totalCash)
+            if (GunsPrice[0] <= totalGold)
             {
                 purchaseGunAndUpdateText(0, Constant.Guns.KnifeGun);
                 knifeGunCount.text = PreferenceManager.getPurchasedGunItem(Constant.Guns.KnifeGun);
@@ -181,7 +181,7 @@ public class PurchaseGunScript : MonoBehaviour {
 	{ 
 		Debug.Log(bubbleGunButton.transform.GetComponent<tk2dSprite>().spriteId);
 		if (bubbleGunButton.transform.GetComponent<tk2dSprite>().spriteId != 4) {
-			if (GunsPrice [1] <= totalCash) {
+			if (GunsPrice [1] <= totalGold) {
 				purchaseGunAndUpdateText (1, Constant.Guns.BubbleGun);
 				bubbleGunCount.text = PreferenceManager.getPurchasedGunItem (Constant.Guns.BubbleGun);
 				bubbleGunButton.transform.GetComponent<tk2dSprite>().spriteId = 4;
@@ -214,7 +214,7 @@ public class PurchaseGunScript : MonoBehaviour {
 	void pistolGun()
 	{
 		if (pistolGunButton.transform.GetComponent<tk2dSprite>().spriteId != 4) {
-			if(GunsPrice[2] <= totalCash)
+			if(GunsPrice[2] <= totalGold)
 			{
 				purchaseGunAndUpdateText(2,Constant.Guns.Pistol);
 				pistolGunCount.text = PreferenceManager.getPurchasedGunItem(Constant.Guns.Pistol);
@@ -237,7 +237,7 @@ public class PurchaseGunScript : MonoBehaviour {
 	void gernadeGun()
 	{
 		if (gernadeGunButton.transform.GetComponent<tk2dSprite>().spriteId != 4) {
-			if (GunsPrice [3] <= totalCash) {
+			if (GunsPrice [3] <= totalGold) {
 				purchaseGunAndUpdateText (3, Constant.Guns.Gernade);
 				gernadeGunCount.text = PreferenceManager.getPurchasedGunItem (Constant.Guns.Gernade);
 				gernadeGunButton.transform.GetComponent<tk2dSprite>().spriteId = 4;
@@ -272,7 +272,7 @@ public class PurchaseGunScript : MonoBehaviour {
     {
         if (shotGunButton.transform.GetComponent<tk2dSprite>().spriteId != 4)
         {
-            if (GunsPrice[4] <= totalCash)
+            if (GunsPrice[4] <= totalGold)
             {
                 purchaseGunAndUpdateText(4, Constant.Guns.ShotGun);
                 shotGunCount.text = PreferenceManager.getPurchasedGunItem(Constant.Guns.ShotGun);
@@ -300,7 +300,7 @@ public class PurchaseGunScript : MonoBehaviour {
 	{
 		// Updates the cached total and the saved gold together, so later price checks in this
 		// panel stay consistent.
-		totalCash = totalCash - GunsPrice[i];
+		totalGold = totalGold - GunsPrice[i];
 		PreferenceManager.addGameGold(-GunsPrice[i]);
 		GameObject.Find("TopBar").GetComponent<TopBarScript>().setGameData();
 		PreferenceManager.setPurchasedGunItem(gun);

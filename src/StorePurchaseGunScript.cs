@@ -17,7 +17,7 @@ public class StorePurchaseGunScript : MonoBehaviour {
 	public GameObject knifeGunButton,bubbleGunButton,pistolGunButton,gernadeGunButton,shotGunButton;
 
 	int[] GunsPrice ;
-	int totalCash;	
+	int totalGold;	
     void Start () {
         
         StartCoroutine(startAnimation());
@@ -31,7 +31,7 @@ public class StorePurchaseGunScript : MonoBehaviour {
 			NextButton.SetActive(true);
 		}
 		Constant.Current_Scene = Constant.Scenes.UpgradeScene;
-		totalCash = PreferenceManager.GetGameGold();
+		totalGold = PreferenceManager.GetGameGold();
 		bubbleGunPrice.text = GunsPrice[1]+"";
 		pistolGunPrice.text = GunsPrice[2]+"";
 		gernadeGunPrice.text = GunsPrice[3]+"";
@@ -95,7 +95,7 @@ public class StorePurchaseGunScript : MonoBehaviour {
 		if(PreferenceManager.GetGameGold() >= 10)
 		{	
 			PreferenceManager.addGameGold(-10);
-			totalCash = totalCash - 10;
+			totalGold = totalGold - 10;
 			// Unlike the in-level panel, FuelManager.FillFuel is not called here, so only the
 			// saved value is set to full.
 			PreferenceManager.setFuelValue(1f);
@@ -118,7 +118,7 @@ public class StorePurchaseGunScript : MonoBehaviour {
 
 	void purchaseKnifeGun()
 	{ 
-		if (GunsPrice [0] <= totalCash) {
+		if (GunsPrice [0] <= totalGold) {
 			purchaseGunAndUpdateText (0, Constant.Guns.KnifeGun);
 			knifeGunCount.text = PreferenceManager.getPurchasedGunItem (Constant.Guns.KnifeGun);
 			knifeGunButton.SetActive (false);
@@ -129,7 +129,7 @@ public class StorePurchaseGunScript : MonoBehaviour {
 
 	void purchaseBubbleGun()
 	{ 
-		if (GunsPrice [1] <= totalCash) {
+		if (GunsPrice [1] <= totalGold) {
 			purchaseGunAndUpdateText (1, Constant.Guns.BubbleGun);
 			bubbleGunCount.text = PreferenceManager.getPurchasedGunItem (Constant.Guns.BubbleGun);
 			bubbleGunButton.SetActive (false);
@@ -141,7 +141,7 @@ public class StorePurchaseGunScript : MonoBehaviour {
 
 	void pistolGun()
 	{
-		if (GunsPrice [2] <= totalCash) {
+		if (GunsPrice [2] <= totalGold) {
 			purchaseGunAndUpdateText (2, Constant.Guns.Pistol);
 			pistolGunCount.text = PreferenceManager.getPurchasedGunItem (Constant.Guns.Pistol);
 			pistolGunButton.SetActive (false);
@@ -153,7 +153,7 @@ public class StorePurchaseGunScript : MonoBehaviour {
 	
 	void gernadeGun()
 	{
-		if (GunsPrice [3] <= totalCash) {
+		if (GunsPrice [3] <= totalGold) {
 			purchaseGunAndUpdateText (3, Constant.Guns.Gernade);
 			gernadeGunCount.text = PreferenceManager.getPurchasedGunItem (Constant.Guns.Gernade);
 			gernadeGunButton.SetActive (false);
@@ -164,7 +164,7 @@ public class StorePurchaseGunScript : MonoBehaviour {
 
 	void shotGun()
 	{
-		if (GunsPrice [4] <= totalCash) {
+		if (GunsPrice [4] <= totalGold) {
 			purchaseGunAndUpdateText (4, Constant.Guns.ShotGun);
 			shotGunCount.text = PreferenceManager.getPurchasedGunItem (Constant.Guns.ShotGun);
 			shotGunButton.SetActive (false);
@@ -175,7 +175,7 @@ public class StorePurchaseGunScript : MonoBehaviour {
 
 	void purchaseGunAndUpdateText(int i,Constant.Guns gun)
 	{
-		totalCash = totalCash - GunsPrice[i];
+		totalGold = totalGold - GunsPrice[i];
 		PreferenceManager.addGameGold(-GunsPrice[i]);
 		GameObject.Find("TopBar").GetComponent<TopBarScript>().setGameData();
 		PreferenceManager.setPurchasedGunItem(gun);

@@ -44,7 +44,7 @@ public class Bullet : MonoBehaviour
 	{
 		// The PlayerControlScript must sit on the second child of the Hero-tagged object, or this
 		// lookup throws.
-		PlayerScript = GameObject.FindGameObjectWithTag ("Hero").gameObject.transform.GetChild (1).gameObject.GetComponent<PlayerControlScript> ();
+		PlayerScript = GameObject.FindGameObjectWithTag ("Hero").transform.GetChild (1).gameObject.GetComponent<PlayerControlScript> ();
 	}
 
 	/// <summary>

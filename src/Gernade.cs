@@ -42,7 +42,6 @@ public class Gernade : MonoBehaviour {
 				}else{
 					if (!isHit) {
 						isHit = true;
-						isHit = true;
 						Destroy (rigidbody2D);
 						collider2D.enabled = false;
 						StartCoroutine (bulletHit ());

@@ -97,8 +97,8 @@ public class HUDScript : MonoBehaviour
 
         // GPScript and PlayerScript are looked up by tag once here. Every later handler uses them
         // without a null check, so both tagged objects must exist when the scene starts.
-        GPScript = GameObject.FindGameObjectWithTag("GameRoot").gameObject.GetComponent<GameplayScript>();
-        PlayerScript = GameObject.FindGameObjectWithTag("PlayerScript").gameObject.GetComponent<PlayerControlScript>();
+        GPScript = GameObject.FindGameObjectWithTag("GameRoot").GetComponent<GameplayScript>();
+        PlayerScript = GameObject.FindGameObjectWithTag("PlayerScript").GetComponent<PlayerControlScript>();
         // This runs before setGunSprite below, which overwrites the same text without the "x"
         // prefix. What shows after Start is therefore the setGunSprite value.
         txtBullets.text = "x" + GetBulletsForGunType(PlayerScript.gunType);
@@ -130,33 +130,32 @@ public class HUDScript : MonoBehaviour
     private void setGunSprite()
     {
         GameObject selectedItem = GameObject.Find("SelectedGun");
-        GameObject BulletCounter = GameObject.Find("txtBullets");
 
         switch(PlayerScript.gunType)
         {
             case Constant.Guns.KnifeGun: 
                 {
                     selectedItem.GetComponent<tk2dSprite>().SetSprite(15);
-                    txtBullets.GetComponent<TextMesh>().text = PlayerScript.GetComponent<KnifeGun>().maxShots.ToString();
+                    txtBullets.text = PlayerScript.GetComponent<KnifeGun>().maxShots.ToString();
                     break;
                 }
 
             case Constant.Guns.Pistol: 
                 {
                     selectedItem.GetComponent<tk2dSprite>().SetSprite(3);
-                    txtBullets.GetComponent<TextMesh>().text = PlayerScript.GetComponent<Pistol>().maxBullets.ToString();
+                    txtBullets.text = PlayerScript.GetComponent<Pistol>().maxBullets.ToString();
                     break;
                 }
             case Constant.Guns.Gernade: 
                 {
                     selectedItem.GetComponent<tk2dSprite>().SetSprite(7);
-                    txtBullets.GetComponent<TextMesh>().text = PlayerScript.GetComponent<GrenadeGun>().maxBullets.ToString();
+                    txtBullets.text = PlayerScript.GetComponent<GrenadeGun>().maxBullets.ToString();
                     break;
                 }
             case Constant.Guns.BubbleGun: 
                 {
                     selectedItem.GetComponent<tk2dSprite>().SetSprite(8);
-                    txtBullets.GetComponent<TextMesh>().text = PlayerScript.GetComponent<BaloonGun>().maxBullets.ToString();
+                    txtBullets.text = PlayerScript.GetComponent<BaloonGun>().maxBullets.ToString();
                     break;
                 }
             case Constant.Guns.ShotGun: 
@@ -164,7 +163,7 @@ public class HUDScript : MonoBehaviour
                     selectedItem.GetComponent<tk2dSprite>().SetSprite(10);
                     // The shotgun shows a fixed "0" here. GetBulletsForGunType reports 7 for it,
                     // so the two places disagree for this gun.
-                    txtBullets.GetComponent<TextMesh>().text = "0";break;
+                    txtBullets.text = "0";break;
                 }
             default: break;
 
@@ -400,7 +399,7 @@ public class HUDScript : MonoBehaviour
     public void showLevelFailPanel()
     {
 
-        (SelectedGun.transform as Transform).collider.enabled = false;
+        SelectedGun.transform.collider.enabled = false;
         Constant.Current_Scene = Constant.Scenes.LevelFail;
         GA.Log("Level" + Constant.CURRENT_LEVEL + ":Failure");
         GPScript.hasLevelFaild = true;
@@ -419,7 +418,7 @@ public class HUDScript : MonoBehaviour
     /// </summary>
     public void showLevelCompletePanel()
     {
-        (SelectedGun.transform as Transform).collider.enabled = false;
+        SelectedGun.transform.collider.enabled = false;
         Constant.Current_Scene = Constant.Scenes.LevelComplete;
         GA.Log("Level" + Constant.CURRENT_LEVEL + ":Success");
         LevelCompletePanel.SetActive(true);
@@ -434,7 +433,7 @@ public class HUDScript : MonoBehaviour
     /// </summary>
     public void onPausePressed()
     {
-        (SelectedGun.transform as Transform).collider.enabled = false;
+        SelectedGun.transform.collider.enabled = false;
         Constant.Current_Scene = Constant.Scenes.GamePause;
         Constant.isGamePaused = true;
         if (PausePanel != null)
@@ -522,8 +521,7 @@ public class HUDScript : MonoBehaviour
         Constant.totalBullets = 5;
         if (GameObject.Find("txtBullets") != null)
         {
-            TextMesh tmr = GameObject.Find("txtBullets").GetComponent<TextMesh>();
-            tmr.text = "x " + Constant.totalBullets;
+            GameObject.Find("txtBullets").GetComponent<TextMesh>().text = "x " + Constant.totalBullets;
         }
 
 

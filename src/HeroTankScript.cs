@@ -43,7 +43,7 @@ public class HeroTankScript : MonoBehaviour {
            }
            else
            {
-               float angle = UtilMethods.getAngle((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), (Vector2)transform.position);
+               float angle = UtilMethods.getAngle(Camera.main.ScreenToWorldPoint(Input.mousePosition), transform.position);
                // getAngle is treated as returning radians, and this converts it to degrees for the
                // Z rotation.
                float angleDegree = (180 / Mathf.PI) * angle;

@@ -16,7 +16,7 @@ public class HunterMissileMovementScript : MonoBehaviour
     #endregion
 
     #region PRIVATE_ATTRIBUTES
-    private GameObject TargetPlane;
+    private GameObject target;
 
     private float startDelay = 0f;
 
@@ -54,10 +54,10 @@ public class HunterMissileMovementScript : MonoBehaviour
     void Start()
     {
         // FindGameObjectWithTag returns null when no enemy exists; the check below covers it.
-        TargetPlane = GameObject.FindGameObjectWithTag ("enemy");
-        if (TargetPlane != null)
+        target = GameObject.FindGameObjectWithTag ("enemy");
+        if (target != null)
         {
-            startingDistance = maxDistance = Vector3.Distance(gameObject.transform.position, TargetPlane.transform.position);
+            startingDistance = maxDistance = Vector3.Distance(gameObject.transform.position, target.transform.position);
             startFollowShot(speed);
         }
         
@@ -65,14 +65,14 @@ public class HunterMissileMovementScript : MonoBehaviour
 
     void Update()
     {
-        if (TargetPlane == null)
+        if (target == null)
         { 
             gameObject.SetActive(false);
             StopAllCoroutines();
             return ; 
         }
 
-        currentDistance = Vector3.Distance(gameObject.transform.position, TargetPlane.transform.position);
+        currentDistance = Vector3.Distance(gameObject.transform.position, target.transform.position);
         // maxDistance only grows. If the target moves away, the journey is rescaled so
         // coveredDistance stays zero or positive.
         maxDistance = currentDistance >= maxDistance ? currentDistance : maxDistance;
@@ -131,10 +131,10 @@ public class HunterMissileMovementScript : MonoBehaviour
         initailOutOfBounds = false;
         // When the target is deactivated, the missile retargets the next tagged enemy, and stops
         // below if none remain.
-        if (!TargetPlane.activeSelf) {
-          TargetPlane = GameObject.FindGameObjectWithTag ("enemy");
+        if (!target.activeSelf) {
+          target = GameObject.FindGameObjectWithTag ("enemy");
         }
-        if (TargetPlane == null) {
+        if (target == null) {
           gameObject.SetActive(false);
           StopAllCoroutines();
           yield break;
@@ -147,7 +147,7 @@ public class HunterMissileMovementScript : MonoBehaviour
 
         gameObject.transform.Translate(new Vector3(speed * Time.deltaTime, 0, 0));
 
-        float pAngle = UtilMethods.getAngle((Vector2)TargetPlane.transform.position, (Vector2)transform.position);
+        float pAngle = UtilMethods.getAngle(target.transform.position, transform.position);
         float angle = Mathf.MoveTowardsAngle(lastAngle, 180 / Mathf.PI * pAngle,  tolerance * Time.deltaTime);
 
         transform.localRotation = Quaternion.Euler(0, 0, angle);
@@ -162,7 +162,7 @@ public class HunterMissileMovementScript : MonoBehaviour
     /// </summary>
     private void calculateProjectile()
     {
-        float dirAngle = UtilMethods.getAngle((Vector2)TargetPlane.transform.position, (Vector2)transform.position);
+        float dirAngle = UtilMethods.getAngle(target.transform.position, transform.position);
         float angleDegree = (180 / Mathf.PI) * dirAngle ;
 
         transform.localRotation = Quaternion.Euler(0, 0, angleDegree);
@@ -183,23 +183,23 @@ public class HunterMissileMovementScript : MonoBehaviour
     /// </summary>
     private void letsRotate()
     { 
-        float dirAngle = UtilMethods.getAngle((Vector2)TargetPlane.transform.position, (Vector2)transform.position);
+        float dirAngle = UtilMethods.getAngle(target.transform.position, transform.position);
 
         float angleDegree = (180 / Mathf.PI) * dirAngle ;
-        Vector3 list1 = new Vector3(0, 0 ,angleDegree);
+        Vector3 rotation = new Vector3(0, 0 ,angleDegree);
 
-        float time = setTime (angleDegree) / 1f ;
+        float time = setTime (angleDegree);
 
 
 
 
         if(gameObject != null){
-            Hashtable list2 = new Hashtable();
-            list2.Add("rotation", list1);
-            list2.Add("time", time); 
-            list2.Add("oncompletetarget", this.gameObject);
-			list2.Add ("oncomplete", "onDoorOpenCloseComplete"); 
-            iTween.RotateTo(gameObject, list2);
+            Hashtable tweenArgs = new Hashtable();
+            tweenArgs.Add("rotation", rotation);
+            tweenArgs.Add("time", time); 
+            tweenArgs.Add("oncompletetarget", this.gameObject);
+			tweenArgs.Add ("oncomplete", "onDoorOpenCloseComplete"); 
+            iTween.RotateTo(gameObject, tweenArgs);
         }		
     }
 

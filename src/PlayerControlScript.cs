@@ -24,7 +24,7 @@ public class PlayerControlScript : MonoBehaviour
             }
             else
             {
-                float angle = UtilMethods.getAngle((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), (Vector2)transform.position);
+                float angle = UtilMethods.getAngle(Camera.main.ScreenToWorldPoint(Input.mousePosition), transform.position);
                 transform.localRotation = Quaternion.Euler(0, 0, angle * Mathf.Rad2Deg);
             }
         }

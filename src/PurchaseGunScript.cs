@@ -25,7 +25,7 @@ public class PurchaseGunScript : MonoBehaviour {
     public GameObject SelectedGun;
 	// Use this for initialization
 	void Start () {
-        PlayerScript = GameObject.FindGameObjectWithTag("PlayerScript").gameObject.GetComponent<PlayerControlScript>();
+        PlayerScript = GameObject.FindGameObjectWithTag("PlayerScript").GetComponent<PlayerControlScript>();
     }
     void Awake()
     {
@@ -40,7 +40,7 @@ public class PurchaseGunScript : MonoBehaviour {
         Debug.Log("in upgrae");
         // setting panel from right to center
         StartCoroutine(startAnimation());
-        PlayerScript = GameObject.FindGameObjectWithTag("PlayerScript").gameObject.GetComponent<PlayerControlScript>();
+        PlayerScript = GameObject.FindGameObjectWithTag("PlayerScript").GetComponent<PlayerControlScript>();
 		GunsPrice = Constant.GunsPrice;
 		GA.Log ("Level"+Constant.CURRENT_LEVEL+":Upgrade");
 		totalGold = PreferenceManager.GetGameGold();

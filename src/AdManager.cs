@@ -127,14 +127,14 @@ public class AdManager {
 			Debug.Log("RequestAdMobInterstitial");
 		}
 	}
-	public static void ShowAdmonInterstitial() {
+	public static void ShowAdmobInterstitial() {
 		
 		if(!AdsRemoved){
 			
 			if(interstitial.IsLoaded())
 			{
 				interstitial.Show();
-				Debug.Log("ShowAdmonInterstitial");
+				Debug.Log("ShowAdmobInterstitial");
 			}
 			else
 			{
@@ -194,7 +194,7 @@ public class AdManager {
 		if(!AdsRemoved){
 			try 
 			{
-			ShowAdmonInterstitial();
+			ShowAdmobInterstitial();
 			}
 				catch
 			{}
@@ -219,7 +219,7 @@ public class AdManager {
 		if(!AdsRemoved){
 			try 
 			{
-			ShowAdmonInterstitial();
+			ShowAdmobInterstitial();
 			}
 				catch
 			{}

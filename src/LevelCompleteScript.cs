@@ -114,7 +114,7 @@ public class LevelCompleteScript : MonoBehaviour {
 		StartCoroutine(setTextMeshValues());
 		AdManager.ShowPHContent("level_complete");
 		AdManager.showChartBoost();
-		AdManager.ShowAdmonInterstitial();
+		AdManager.ShowAdmobInterstitial();
 	}
 	
 	/// <summary>

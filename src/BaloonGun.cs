@@ -38,10 +38,10 @@ public class BaloonGun : MonoBehaviour
 
 			Vector3 _posTip = gameObject.transform.FindChild("FirePosition").position;
 
-			BubbleShotBullet C = ObjectPool.Spawn(BulletPrefab, _posTip);
+			BubbleShotBullet bullet = ObjectPool.Spawn(BulletPrefab, _posTip);
 			// The impulse is applied once, so bulletSpeed sets the starting speed, scaled by the
 			// bullet's mass.
-			C.rigidbody2D.AddForce(direction2D * bulletSpeed,ForceMode2D.Impulse);
+			bullet.rigidbody2D.AddForce(direction2D * bulletSpeed,ForceMode2D.Impulse);
 
             fireSubGun(top1);
             fireSubGun(top2);

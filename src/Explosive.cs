@@ -35,8 +35,8 @@ public class Explosive : MonoBehaviour
         yield return new WaitForSeconds(delayBeforeExplode);
         // The blast grows in five steps. Example: radius 10 and time 1 add 2 to the radius every
         // 0.2 seconds.
-        float explosionImpactHighLevel = rediousOfImpact / 5;
-        float totalExplodeTimeLevel = explodeTime / 5; //As there are 5 levels of increasing time
+        float radiusStep = rediousOfImpact / 5;
+        float timeStep = explodeTime / 5; //As there are 5 levels of increasing time
         float totalExplosionTime = 0; //Total time of explosion counter
         CircleCollider2D collider = GetComponent<CircleCollider2D>();//Should Adjust the effect area of the explosive
         isExploding = true; //Is exploding  True
@@ -45,9 +45,9 @@ public class Explosive : MonoBehaviour
         // destroyed afterwards.
         while (totalExplosionTime < explodeTime)
         {
-            collider.radius = collider.radius + explosionImpactHighLevel;
-            totalExplosionTime = totalExplosionTime + totalExplodeTimeLevel;
-            yield return new WaitForSeconds(totalExplodeTimeLevel);
+            collider.radius = collider.radius + radiusStep;
+            totalExplosionTime = totalExplosionTime + timeStep;
+            yield return new WaitForSeconds(timeStep);
         }
         Destroy(gameObject);
     }

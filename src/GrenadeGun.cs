@@ -37,10 +37,10 @@ public class GrenadeGun : MonoBehaviour
 
 			Vector3 _posTip = gameObject.transform.FindChild("FirePosition").position;
 
-			Gernade C = ObjectPool.Spawn(BulletPrefab, _posTip, transform.rotation);
+			Gernade bullet = ObjectPool.Spawn(BulletPrefab, _posTip, transform.rotation);
 			// The grenade is activated after spawning so that Start runs and begins the fuse.
-			C.gameObject.SetActive(true);
-			C.rigidbody2D.AddForce(direction2D * bulletSpeed,ForceMode2D.Impulse);
+			bullet.gameObject.SetActive(true);
+			bullet.rigidbody2D.AddForce(direction2D * bulletSpeed,ForceMode2D.Impulse);
 
             fireSubGun(top1);
             fireSubGun(top2);

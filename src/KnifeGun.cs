@@ -30,9 +30,9 @@ public class KnifeGun : MonoBehaviour
 
             Vector3 _posTip = gameObject.transform.FindChild("FirePosition").position;
 
-            Bullet C = ObjectPool.Spawn(BulletPrefab, _posTip, transform.rotation);
-            C.resetBullet();
-            C.rigidbody2D.AddForce(direction2D * bulletSpeed,ForceMode2D.Impulse);
+            Bullet bullet = ObjectPool.Spawn(BulletPrefab, _posTip, transform.rotation);
+            bullet.resetBullet();
+            bullet.rigidbody2D.AddForce(direction2D * bulletSpeed,ForceMode2D.Impulse);
 
             fireSubGun(top1);
             fireSubGun(top2);

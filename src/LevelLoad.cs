@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class LevelLoad : MonoBehaviour {
 	private GameObject LeveltoUnlock;
-	private float DOOR_OPEN_CLOSE_TIME = 0.1f;
+	private float PAGE_SLIDE_TIME = 0.1f;
 	public GameObject LevelUpTo30;
 	public GameObject LevelUpTo20;
 	public GameObject LevelUpTo10; 
@@ -119,7 +119,7 @@ public class LevelLoad : MonoBehaviour {
 		LevelUpTo20.transform.position =  Pos10;
 		LevelUpTo20.SetActive(true);
 		
-		iTween.MoveTo(LevelUpTo10,iTween.Hash("position",new Vector3(-779.5649f,0,-5.56f) ,"islocal",true,"time",DOOR_OPEN_CLOSE_TIME,"oncomplete","DoneAnimation","oncompletetarget",gameObject,"oncompleteparams",LevelUpTo10));
+		iTween.MoveTo(LevelUpTo10,iTween.Hash("position",new Vector3(-779.5649f,0,-5.56f) ,"islocal",true,"time",PAGE_SLIDE_TIME,"oncomplete","DoneAnimation","oncompletetarget",gameObject,"oncompleteparams",LevelUpTo10));
 		
 	}
 	
@@ -129,16 +129,16 @@ public class LevelLoad : MonoBehaviour {
 		LevelUpTo10.transform.position =  Pos10;
 		LevelUpTo10.SetActive(true);
 		
-		iTween.MoveTo(LevelUpTo20,iTween.Hash("position",new Vector3(779.5649f,0,-5.56f) ,"islocal",true,"time",DOOR_OPEN_CLOSE_TIME,"oncomplete","DoneAnimation","oncompletetarget",gameObject,"oncompleteparams",LevelUpTo20));
+		iTween.MoveTo(LevelUpTo20,iTween.Hash("position",new Vector3(779.5649f,0,-5.56f) ,"islocal",true,"time",PAGE_SLIDE_TIME,"oncomplete","DoneAnimation","oncompletetarget",gameObject,"oncompleteparams",LevelUpTo20));
 		
 	}
 	
-	void DoneAnimation(GameObject In){
+	void DoneAnimation(GameObject page){
 		isAnimationComplete = true;
 		// The outgoing page is deactivated once its slide ends, since a tween stops on an inactive
 		// object.
-		In.SetActive(false);
-		In.transform.position =  Pos10;
+		page.SetActive(false);
+		page.transform.position =  Pos10;
 		backButton.transform.collider.enabled = true;
 		nextButton.transform.collider.enabled = true;
 	}

@@ -46,7 +46,7 @@ public class HeroTankScript : MonoBehaviour {
                float angle = UtilMethods.getAngle(Camera.main.ScreenToWorldPoint(Input.mousePosition), transform.position);
                // getAngle is treated as returning radians, and this converts it to degrees for the
                // Z rotation.
-               float angleDegree = (180 / Mathf.PI) * angle;
+               float angleDegree = Mathf.Rad2Deg * angle;
                transform.localRotation = Quaternion.Euler(0, 0, angleDegree);
            }
 

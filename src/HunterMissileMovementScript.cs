@@ -148,7 +148,7 @@ public class HunterMissileMovementScript : MonoBehaviour
         gameObject.transform.Translate(new Vector3(speed * Time.deltaTime, 0, 0));
 
         float pAngle = UtilMethods.getAngle(target.transform.position, transform.position);
-        float angle = Mathf.MoveTowardsAngle(lastAngle, 180 / Mathf.PI * pAngle,  tolerance * Time.deltaTime);
+        float angle = Mathf.MoveTowardsAngle(lastAngle, Mathf.Rad2Deg * pAngle,  tolerance * Time.deltaTime);
 
         transform.localRotation = Quaternion.Euler(0, 0, angle);
         lastAngle = angle;
@@ -163,7 +163,7 @@ public class HunterMissileMovementScript : MonoBehaviour
     private void calculateProjectile()
     {
         float dirAngle = UtilMethods.getAngle(target.transform.position, transform.position);
-        float angleDegree = (180 / Mathf.PI) * dirAngle ;
+        float angleDegree = Mathf.Rad2Deg * dirAngle ;
 
         transform.localRotation = Quaternion.Euler(0, 0, angleDegree);
         lastAngle = angleDegree;
@@ -173,7 +173,7 @@ public class HunterMissileMovementScript : MonoBehaviour
     private void bulletRotation()
     {
         Vector3 vel = rigidbody.velocity;
-        float angle = Mathf.Atan2(vel.y, vel.x) * 180 / Mathf.PI;
+        float angle = Mathf.Atan2(vel.y, vel.x) * Mathf.Rad2Deg;
         transform.localRotation = Quaternion.AngleAxis(angle, Vector3.forward);
     }
 
@@ -185,7 +185,7 @@ public class HunterMissileMovementScript : MonoBehaviour
     { 
         float dirAngle = UtilMethods.getAngle(target.transform.position, transform.position);
 
-        float angleDegree = (180 / Mathf.PI) * dirAngle ;
+        float angleDegree = Mathf.Rad2Deg * dirAngle ;
         Vector3 rotation = new Vector3(0, 0 ,angleDegree);
 
         float time = setTime (angleDegree);

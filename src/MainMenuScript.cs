@@ -87,10 +87,10 @@ public class MainMenuScript : MonoBehaviour {
 	}
 	
 	private void DestroyPrevGameState(){
-		GameObject Obj = GameObject.FindGameObjectWithTag("GameState");	
-		if(Obj != null){
+		GameObject gameState = GameObject.FindGameObjectWithTag("GameState");	
+		if(gameState != null){
 		
-			Destroy(Obj);
+			Destroy(gameState);
 		}
 	}	
 	private void OnLeaderBoardPressed(){
